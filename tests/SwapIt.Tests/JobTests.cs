@@ -7,7 +7,7 @@ using Xunit;
 // the engine is static: one test at a time
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-public partial class JobTests {
+public class JobTests {
 
 	// what the game prints while a is done
 	static string Capture (Action a)
@@ -73,9 +73,6 @@ public partial class JobTests {
 		Assert.Equal (-1.5f, bgLeft.transform.position.x, 3);
 		Assert.Equal (3f, bgLeft.transform.localScale.x, 3);
 	}
-}
-
-public partial class JobTests {
 
 	[Fact]
 	public void SoundSwitchesAndIsKeptAcrossRuns ()
@@ -235,9 +232,8 @@ public partial class JobTests {
 		Assert.True (Program.Command ("wait 0.1"));
 		Assert.False (Program.Command ("back"));
 	}
-}
 
-public partial class JobTests {
+	// the rules the jobs rest on
 
 	[Fact]
 	public void SkinsOpenWithTheBestScoreAndNeverMatch ()
