@@ -37,20 +37,22 @@ public static class Scenes {
 		sound._audSwap = new AudioClip { name = "Swap" };
 
 		GameObject goMenu = Screen<MainMenu> ("MainMenu", 1, "Play", "LeaderBoard", "SoundOn", "SoundOff", "MoreGames", "Rate");
-		goMenu.GetComponent<MainMenu> ()._goSoundOn = Named (goMenu, "SoundOn");
-		goMenu.GetComponent<MainMenu> ()._goSoundOff = Named (goMenu, "SoundOff");
+		MainMenu menu = goMenu.GetComponent<MainMenu> ();
+		menu._goSoundOn = Named (goMenu, "SoundOn");
+		menu._goSoundOff = Named (goMenu, "SoundOff");
 		GameObject goHUD = Screen<GameplayHUD> ("GameplayHUD", 1, "Pause");
-		goHUD.GetComponent<GameplayHUD> ()._goInstruction1 = Instruction (goHUD, "Tap to swap", -1.5f);
-		goHUD.GetComponent<GameplayHUD> ()._goInstruction2 = Instruction (goHUD, "Catch the twins", 1.5f);
+		GameplayHUD hud = goHUD.GetComponent<GameplayHUD> ();
+		hud._goInstruction1 = Instruction (goHUD, "Tap to swap", -1.5f);
+		hud._goInstruction2 = Instruction (goHUD, "Catch the twins", 1.5f);
 		GameObject goShapes = Screen<ShapeSelect> ("ShapeSelect", 0, "Back");
-		GameObject[] goShapeArray = new GameObject[7];
-		for (int i = 0; i < goShapeArray.Length; i++) {
-			goShapeArray [i] = Child (goShapes, "Shape" + i, i % 2 == 0 ? -1.5f : 1.5f, 3f - i);
-			goShapeArray [i].AddComponent<SpriteRenderer> ();
+		ShapeSelect shapes = goShapes.GetComponent<ShapeSelect> ();
+		shapes._goShapesArray = new GameObject[7];
+		for (int i = 0; i < shapes._goShapesArray.Length; i++) {
+			shapes._goShapesArray [i] = Child (goShapes, "Shape" + i, i % 2 == 0 ? -1.5f : 1.5f, 3f - i);
+			shapes._goShapesArray [i].AddComponent<SpriteRenderer> ();
 		}
-		goShapes.GetComponent<ShapeSelect> ()._goShapesArray = goShapeArray;
-		goShapes.GetComponent<ShapeSelect> ()._goTextArray = new GameObject[] { Child (goShapes, "Title", -1.5f, 4f), Child (goShapes, "Unlock", 1.5f, 4f) };
-		foreach (GameObject go in goShapes.GetComponent<ShapeSelect> ()._goTextArray) {
+		shapes._goTextArray = new GameObject[] { Child (goShapes, "Title", -1.5f, 4f), Child (goShapes, "Unlock", 1.5f, 4f) };
+		foreach (GameObject go in shapes._goTextArray) {
 			go.AddComponent<TextMesh> ();
 		}
 		new GameObject ("UIHandler").AddComponent<UIHandler> ()._lsUIElements = new List<GameObject> {
@@ -81,8 +83,9 @@ public static class Scenes {
 		obstacles._goBlast = goBlast;
 
 		GameObject goGameplay = Prefab ("GameplayHandler", 0f);
-		goGameplay.AddComponent<GameplayHandler> ()._goPlayer = goPlayer;
-		goGameplay.GetComponent<GameplayHandler> ()._goObstacleManager = goObstacles;
+		GameplayHandler gameplay = goGameplay.AddComponent<GameplayHandler> ();
+		gameplay._goPlayer = goPlayer;
+		gameplay._goObstacleManager = goObstacles;
 		new GameObject ("GameManager").AddComponent<GameManager> ()._goGameplayHandler = goGameplay;
 	}
 
