@@ -115,9 +115,10 @@ public class JobTests {
 
 		Run ("wait 1.5");
 		Assert.Null (GameObject.Find ("Instruction"));
-		Assert.Equal (4, Children ("ObstacleManager(Clone)").Count (go => go.active));
+		GameObject[] goFalling = Children ("ObstacleManager(Clone)").Where (go => go.active).ToArray ();
+		Assert.Equal (4, goFalling.Length);
 		// each falling shape wears the colour of the player's shape in its lane, so it stands out from that half
-		Assert.All (Children ("ObstacleManager(Clone)").Where (go => go.active), go => Assert.Equal (goPlayer.First (p => p.transform.position.x == go.transform.position.x).GetComponent<MeshRenderer> ().material.color, go.GetComponent<MeshRenderer> ().material.color));
+		Assert.All (goFalling, go => Assert.Equal (goPlayer.First (p => p.transform.position.x == go.transform.position.x).GetComponent<MeshRenderer> ().material.color, go.GetComponent<MeshRenderer> ().material.color));
 	}
 
 	[Fact]
