@@ -20,8 +20,8 @@ public class AdjustSizeandPositionUI : MonoBehaviour
 
     
 
-    private float mvDefaultRatio;
-    private float mvCurrentScreenRatio;
+    private float mfDefaultRatio;
+    private float mfCurrentScreenRatio;
     private Vector3 mvObjPos;
     private Vector3 mvObjScale;
 
@@ -29,10 +29,10 @@ public class AdjustSizeandPositionUI : MonoBehaviour
 
     void Start()
     {
-        mvDefaultRatio = 3f / 4f;
-        mvCurrentScreenRatio = (float)Screen.width / (float)Screen.height;
+        mfDefaultRatio = 3f / 4f;
+        mfCurrentScreenRatio = (float)Screen.width / Screen.height;
 
-        mfResolutionFactor = (mvCurrentScreenRatio) / mvDefaultRatio;
+        mfResolutionFactor = mfCurrentScreenRatio / mfDefaultRatio;
 
         mvObjPos = gameObject.transform.position;
         mvObjScale = gameObject.transform.localScale;
