@@ -6,7 +6,7 @@ public class Interactor : MonoBehaviour
 
     private static Interactor mInteractor;
 
-    public Interactor.InteractorCallBack mInteractorCallBack;
+    public InteractorCallBack mInteractorCallBack;
 
     public float mfTimer;
     private float mfTime = 10;
@@ -41,7 +41,7 @@ public class Interactor : MonoBehaviour
                 return;
 
             mInteractor.mbShowFullScreen = false;
-            mInteractor.mfTime = 00.00f;
+            mInteractor.mfTime = 0f;
         }
         using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
