@@ -7,7 +7,7 @@ using Xunit;
 // the engine is static: one test at a time
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-public class JobTests {
+public class GameTests {
 
 	// what the game prints while a is done
 	static string Capture (Action a)
@@ -236,7 +236,7 @@ public class JobTests {
 		Assert.False (Program.Command ("back"));
 	}
 
-	// the rules the jobs rest on
+	// the rules the game rests on
 
 	[Fact]
 	public void SkinsOpenWithTheBestScoreAndNeverMatch ()
