@@ -19,7 +19,7 @@ public class ObstacleManager : MonoBehaviour {
 	bool mbPause;
 	bool mbGameOver;
 
-	int iObstacleNo;
+	int miObstacleNo;
 
 	// Use this for initialization
 	void Start ()
@@ -45,7 +45,7 @@ public class ObstacleManager : MonoBehaviour {
 		CreateObstacle ();
 		CreateObstacle ();
 
-		iObstacleNo = 0;
+		miObstacleNo = 0;
 	}
 
 	void CreateObstacle()
@@ -58,7 +58,7 @@ public class ObstacleManager : MonoBehaviour {
 			CreateSquare (mvInitialLeftPos);
 		}
 
-		iObstacleNo += 1;
+		miObstacleNo += 1;
 	}
 
 	public void CreateCircle(Vector3 pos)
@@ -78,7 +78,7 @@ public class ObstacleManager : MonoBehaviour {
 		go.GetComponent<Rigidbody> ().isKinematic = true;
 		go.SetActive (false);
 
-		mgoCircle [iObstacleNo] = go;
+		mgoCircle [miObstacleNo] = go;
 	}
 
 	public void CreateSquare(Vector3 pos)
@@ -98,39 +98,39 @@ public class ObstacleManager : MonoBehaviour {
 		go.GetComponent<Rigidbody> ().isKinematic = true;
 		go.SetActive (false);
 
-		mgoSquare [iObstacleNo] = go;
+		mgoSquare [miObstacleNo] = go;
 	}
 
 	void RelocateObstacle()
 	{
 		//Repositioning circle and square
 		if (Random.Range (0, 2) == 1) {
-			mgoCircle [iObstacleNo].transform.position = mvInitialLeftPos;
-			mgoSquare [iObstacleNo].transform.position = mvInitialRightPos;
+			mgoCircle [miObstacleNo].transform.position = mvInitialLeftPos;
+			mgoSquare [miObstacleNo].transform.position = mvInitialRightPos;
 
-			mgoCircle [iObstacleNo].GetComponent<Renderer> ().material.color = Camera.main.GetComponent<ColorSelection> ()._LeftColor;
-			mgoSquare [iObstacleNo].GetComponent<Renderer> ().material.color = Camera.main.GetComponent<ColorSelection> ()._RightColor;
+			mgoCircle [miObstacleNo].GetComponent<Renderer> ().material.color = Camera.main.GetComponent<ColorSelection> ()._LeftColor;
+			mgoSquare [miObstacleNo].GetComponent<Renderer> ().material.color = Camera.main.GetComponent<ColorSelection> ()._RightColor;
 		} else {
-			mgoCircle [iObstacleNo].transform.position = mvInitialRightPos;
-			mgoSquare [iObstacleNo].transform.position = mvInitialLeftPos;
+			mgoCircle [miObstacleNo].transform.position = mvInitialRightPos;
+			mgoSquare [miObstacleNo].transform.position = mvInitialLeftPos;
 
-			mgoCircle [iObstacleNo].GetComponent<Renderer> ().material.color = Camera.main.GetComponent<ColorSelection> ()._RightColor;
-			mgoSquare [iObstacleNo].GetComponent<Renderer> ().material.color = Camera.main.GetComponent<ColorSelection> ()._LeftColor;
+			mgoCircle [miObstacleNo].GetComponent<Renderer> ().material.color = Camera.main.GetComponent<ColorSelection> ()._RightColor;
+			mgoSquare [miObstacleNo].GetComponent<Renderer> ().material.color = Camera.main.GetComponent<ColorSelection> ()._LeftColor;
 		}
 
-		mgoCircle [iObstacleNo].SetActive (true);
-		mgoSquare [iObstacleNo].SetActive (true);
+		mgoCircle [miObstacleNo].SetActive (true);
+		mgoSquare [miObstacleNo].SetActive (true);
 
-		mgoCircle [iObstacleNo].GetComponent<Obstacle> ()._bActive = true;
-		mgoSquare [iObstacleNo].GetComponent<Obstacle> ()._bActive = true;
+		mgoCircle [miObstacleNo].GetComponent<Obstacle> ()._bActive = true;
+		mgoSquare [miObstacleNo].GetComponent<Obstacle> ()._bActive = true;
 
-		mgoCircle [iObstacleNo].GetComponent<Rigidbody> ().isKinematic = false;
-		mgoSquare [iObstacleNo].GetComponent<Rigidbody> ().isKinematic = false;
+		mgoCircle [miObstacleNo].GetComponent<Rigidbody> ().isKinematic = false;
+		mgoSquare [miObstacleNo].GetComponent<Rigidbody> ().isKinematic = false;
 
-		iObstacleNo += 1;
+		miObstacleNo += 1;
 
-		if (iObstacleNo > 1) {
-			iObstacleNo = 0;
+		if (miObstacleNo > 1) {
+			miObstacleNo = 0;
 		}
 	}
 	
