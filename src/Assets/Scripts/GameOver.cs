@@ -9,11 +9,11 @@ public class GameOver : MonoBehaviour {
 	private GameObject mgoPlayer;
 	private bool mbRate;
 	private int miScore;
-	private int iPopupVal;
+	private int miPopupVal;
 
 	void Start () {
 
-		iPopupVal = 0;
+		miPopupVal = 0;
 
 		Interactor.CallStaticFun ("Show Banner Top");
 		mbRate = true;
@@ -27,11 +27,11 @@ public class GameOver : MonoBehaviour {
 
 	void PopUpHandler()
 	{
-		if (iPopupVal == 0) {
+		if (miPopupVal == 0) {
 			Interactor.CallStaticFun ("Show Interestitial");		
-		} else if (iPopupVal == 1) {
+		} else if (miPopupVal == 1) {
 			ShowRatePop();
-		} else if (iPopupVal == 2) {
+		} else if (miPopupVal == 2) {
 			ShowSharePopUp();
 		}
 	}
@@ -44,7 +44,7 @@ public class GameOver : MonoBehaviour {
 			int count = PlayerPrefs.GetInt ("RateCount");
 			if (mbRate) {
 				if (count >= 10) {
-					iPopupVal = 1;
+					miPopupVal = 1;
 				}
 				PlayerPrefs.SetInt ("RateCount", count + 1);
 			}
@@ -122,7 +122,7 @@ public class GameOver : MonoBehaviour {
 		if (iScore > PlayerPrefs.GetInt ("HighScore")) {
 			PlayerPrefs.SetInt ("HighScore", iScore);
 			if (iScore > 15)
-				iPopupVal = 2;
+				miPopupVal = 2;
 
 			mbRate = false;
 		}
